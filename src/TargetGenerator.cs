@@ -1,0 +1,73 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+#pragma warning disable 1591
+
+[Serializable]
+public class TargetGenerator : MonoBehaviour
+{
+    public GameObject targetPrefab;
+
+    public Array targets;
+
+    public int target;
+
+    [NonSerialized]
+    public static int targetNumber;
+
+    public TargetGenerator()
+    {
+        targets = new Array();
+    }
+
+    public virtual void awake()
+    {
+    }
+
+    // Use this for initialization
+    public virtual void Start()
+    {
+        // Copies the inspector count into a static field shared by every TargetGenerator, so the
+        // last one to start sets it.
+        targetNumber = target;
+        {
+            int i = 0;
+            // A zero or negative count leaves the array empty, so no targets spawn.
+            while (i < targetNumber)
+            {
+                {
+                    GameObject t = default(GameObject);
+                    targets.push((object)t);
+                }
+                i++;
+            }
+        }
+        {
+            System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object)(targets));
+            while (enumerator.MoveNext())
+            {
+                GameObject t = (GameObject)RuntimeServices.Coerce(enumerator.Current, typeof(GameObject));
+                {
+                    // The integer Range overload excludes its maximum, so x falls in -2196..-952,
+                    // z in -2285..-859, and height is always 60.
+                    t = ((GameObject)(UnityEngine.Object.Instantiate(targetPrefab, new Vector3(UnityEngine.Random.@Range(-2196, -951), 60, UnityEngine.Random.@Range(-2285, -858)), Quaternion.identity)));
+                }
+                // Writes the spawned object back into the current array slot, replacing its empty
+                // placeholder.
+                UnityRuntimeServices.Update(enumerator, (object)t);
+            }
+        }
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}
+
+#pragma warning restore 1591
