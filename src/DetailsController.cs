@@ -26,6 +26,11 @@ public class DetailsController : MonoBehaviour
         if (GUI.Button(new Rect(520.0f, 330.0f, 100.0f, 40.0f), "PLAY NOW"))
         {
             Array col = new Array(new Object[] {("'" + username) + "'", "'0'"});
+            dbAccess db = new dbAccess();
+            db.OpenDB("game.db");
+            db.BasicQuery("CREATE TABLE IF NOT EXISTS players (name, score)", false);
+            db.InsertInto("players", col);
+            db.CloseDB();
             Application.LoadLevel(1);
         }
     }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -24,6 +26,22 @@ public class GameTests
     static GameObject One (String name)
     {
         return Engine.Named(name).Single();
+    }
+
+    [Fact]
+    public void PlayNowStoresEachPlayerWithScoreZeroAndLoadsTheMenu ()
+    {
+        File.Delete("game.db");
+        Level(0, true);
+        Assert.StartsWith("scene 1 |", Play("type Ann", "click PLAY NOW"));
+        Level(0, true);
+        Play("type " + new String('b', 60), "click PLAY NOW");
+        Assert.Equal(new String('b', 50), DetailsController.username);
+        dbAccess db = new dbAccess();
+        db.OpenDB("game.db");
+        ArrayList rows = db.ReadFullTable("players");
+        db.CloseDB();
+        Assert.Equal(new[] { "Ann 0", DetailsController.username + " 0" }, rows.Cast<ArrayList>().Select(r => r[0] + " " + r[1]));
     }
 
     [Fact]
