@@ -1,5 +1,5 @@
 // Stand-in for the engine's scripting API (UnityEngine): plain objects, no physics or drawing, only the members the
-// scripts call. The public static fields below them are the engine's side: example/ reads and sets them each frame.
+// scripts call, and the public fields and components list through which example/ builds the scenes and runs them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
