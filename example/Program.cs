@@ -177,7 +177,7 @@ public static class Engine
         }
     }
 
-    // The scene index, the non-empty texts, the plane, bombs, explosions and what is drawn, then the buttons.
+    // The scene index, the non-empty texts, the materials, the plane, bombs and explosions, then what the GUI drew.
     public static String Screen ()
     {
         List<String> parts = new List<String> { "scene " + Application.loadedLevel };
