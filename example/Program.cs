@@ -68,9 +68,6 @@ public static class Engine
             GameObject target = new GameObject("Target"), bomb = new GameObject("Bomb");
             target.AddComponent<Renderer>().material = plain;
             target.AddComponent<TargetController>().otherMaterial = marked;
-            TargetGenerator generator = Add("Targets").AddComponent<TargetGenerator>();
-            generator.targetPrefab = target;
-            generator.target = index + 1;
             bomb.tag = "bomb";
             bomb.AddComponent<Rigidbody>();
             bomb.AddComponent<BombController>();
@@ -92,6 +89,10 @@ public static class Engine
             runway.AddComponent<Renderer>().material = rc.originalMaterial = plain;
             rc.changeMaterial = marked;
             rc.aeroplane = plane.transform;
+            // The engine fixes no order among the scripts' Start: here the plane's runs before the generator's.
+            TargetGenerator generator = Add("Targets").AddComponent<TargetGenerator>();
+            generator.targetPrefab = target;
+            generator.target = index + 1;
         }
         foreach (MonoBehaviour b in Behaviours())
         {

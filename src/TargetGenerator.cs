@@ -23,16 +23,16 @@ public class TargetGenerator : MonoBehaviour
         targets = new Array();
     }
 
-    public virtual void awake()
+    public virtual void Awake()
     {
+        // Copies the inspector count into a static field shared by every TargetGenerator, so the
+        // last one to wake sets it, before any script's Start reads it.
+        targetNumber = target;
     }
 
     // Use this for initialization
     public virtual void Start()
     {
-        // Copies the inspector count into a static field shared by every TargetGenerator, so the
-        // last one to start sets it.
-        targetNumber = target;
         {
             int i = 0;
             // A zero or negative count leaves the array empty, so no targets spawn.
