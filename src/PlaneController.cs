@@ -86,9 +86,11 @@ public class PlaneController : MonoBehaviour
         if (Input.GetKeyDown("e") && gameover != yes)
         {
             if (firstgo)  StartCoroutine(DoCountdown());
-            
-            start = !start;
-            Pause();
+            else
+            {
+                start = !start;
+                Pause();
+            }
         }
         
         if (start == yes)
@@ -169,7 +171,7 @@ public class PlaneController : MonoBehaviour
     public virtual IEnumerator DoCountdown ()
     {
         bool yes = true;
-        if (firstgo == yes)
+        if (firstgo == yes && countdown[0] == null)
         {
             countdown[0] = String.Empty;
             countdown[1] = "Ready";

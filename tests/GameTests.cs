@@ -72,7 +72,9 @@ public class GameTests
     public void CountdownRunsHalfASecondApartAndPauseStopsThePlaneAndPropeller ()
     {
         Level(2, true);
-        Assert.DoesNotContain("Ready", Play("e", "4"));
+        String counting = Play("e", "4");
+        Assert.DoesNotContain("Ready", counting);
+        Assert.Contains("| Plane (-1678, 50, -2130) | Targets: 3/3 | Fuel: 100% |", counting);
         Assert.Contains("| Ready |", Play("1"));
         Assert.Contains("| Set |", Play("5"));
         Assert.Contains("| Go! |", Play("5"));
@@ -86,6 +88,8 @@ public class GameTests
         Assert.Equal(paused, Play("1"));
         Assert.DoesNotContain("Paused", Play("e"));
         Assert.True(One("Propeller").transform.rotation.y > spun);
+        Level(2, true);
+        Assert.Contains("| Game Paused | Press e to continue |", Play("e", "5", "e", "15", "e", "10"));
     }
 
     [Fact]
