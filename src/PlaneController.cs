@@ -109,7 +109,7 @@ public class PlaneController : MonoBehaviour
         }
         
         if (Input.GetKeyDown (KeyCode.Space)) Shooting();
-        if (remainingTargets == 0) Win();
+        if (remainingTargets == 0 && gameover != yes) Win();
     }
     
     public virtual void Shooting ()
