@@ -33,7 +33,7 @@ public class GameTests
     {
         File.Delete("game.db");
         Level(0, true);
-        Assert.StartsWith("scene 1 |", Play("type Ann", "click PLAY NOW"));
+        Assert.StartsWith("scene 1 |", Play("type O'Neil", "click PLAY NOW"));
         Level(0, true);
         Play("type " + new String('b', 60), "click PLAY NOW");
         Assert.Equal(new String('b', 50), DetailsController.username);
@@ -41,7 +41,7 @@ public class GameTests
         db.OpenDB("game.db");
         ArrayList rows = db.ReadFullTable("players");
         db.CloseDB();
-        Assert.Equal(new[] { "Ann 0", DetailsController.username + " 0" }, rows.Cast<ArrayList>().Select(r => r[0] + " " + r[1]));
+        Assert.Equal(new[] { "O'Neil 0", DetailsController.username + " 0" }, rows.Cast<ArrayList>().Select(r => r[0] + " " + r[1]));
     }
 
     [Fact]
