@@ -124,7 +124,7 @@ public class dbAccess
 		reader = dbcmd.ExecuteReader();
 		Array temp = new Array();
 
-		while (reader.Read()) temp.Push(reader.GetString(0));
+		while (reader.Read()) temp.Push(reader.GetValue(0));
 
 		return temp;
 	}

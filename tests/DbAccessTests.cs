@@ -22,6 +22,7 @@ public class DbAccessTests
         Assert.Equal(new object[] { "Bob", DBNull.Value }, ((ArrayList)rows[1]).ToArray());
         Assert.Equal(new object[] { "Cy", 7L }, ((ArrayList)rows[2]).ToArray());
         Assert.Equal(new object[] { "Ann", "Cy" }, db.SingleSelectWhere("players", "name", "score", ">", "1").ToArray());
+        Assert.Equal(new object[] { 7L }, db.SingleSelectWhere("players", "score", "name", "=", "'Cy'").ToArray());
 
         Assert.Null(db.BasicQuery("SELECT name FROM players", false));
         db.DeleteTableContents("players");
