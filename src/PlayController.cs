@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 #pragma warning disable 1591
@@ -15,7 +14,7 @@ public class PlayController : MonoBehaviour
         // greeted as a stranger.
         if (DetailsController.username != "Enter your name")
         {
-            username.text = ((string)(RuntimeServices.op_Addition("Welcome to game ", DetailsController.username)));
+            username.text = "Welcome to game " + DetailsController.username;
         }
         else
         {

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
@@ -49,7 +48,7 @@ public class TargetGenerator : MonoBehaviour
             System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object)(targets));
             while (enumerator.MoveNext())
             {
-                GameObject t = (GameObject)RuntimeServices.Coerce(enumerator.Current, typeof(GameObject));
+                GameObject t = (GameObject)enumerator.Current;
                 {
                     // The integer Range overload excludes its maximum, so x falls in -2196..-952,
                     // z in -2285..-859, and height is always 60.

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using Mono.Data.Sqlite;
 using System.Data;
 using UnityEngine;
