@@ -81,8 +81,7 @@ public class PlaneController : MonoBehaviour
 
     public virtual void Update ()
     {
-        bool yes = true;
-        if (Input.GetKeyDown("e") && gameover != yes)
+        if (Input.GetKeyDown("e") && !gameover)
         {
             if (firstgo)  StartCoroutine(DoCountdown());
             else
@@ -92,7 +91,7 @@ public class PlaneController : MonoBehaviour
             }
         }
         
-        if (start == yes)
+        if (start)
         {
             targets.text = "Targets: " + remainingTargets + "/" + initialTargets;
             UseFuel();
@@ -108,7 +107,7 @@ public class PlaneController : MonoBehaviour
         }
         
         if (Input.GetKeyDown (KeyCode.Space)) Shooting();
-        if (remainingTargets == 0 && gameover != yes) Win();
+        if (remainingTargets == 0 && !gameover) Win();
     }
     
     public virtual void Shooting ()
@@ -118,8 +117,7 @@ public class PlaneController : MonoBehaviour
     
     public virtual void UseFuel ()
     {
-        bool yes = true;
-        if (start == yes)
+        if (start)
         {
             if (fuel > 0)
             {
@@ -169,8 +167,7 @@ public class PlaneController : MonoBehaviour
     
     public virtual IEnumerator DoCountdown ()
     {
-        bool yes = true;
-        if (firstgo == yes && countdown[0] == null)
+        if (firstgo && countdown[0] == null)
         {
             countdown[0] = String.Empty;
             countdown[1] = "Ready";
@@ -198,10 +195,9 @@ public class PlaneController : MonoBehaviour
     
     public virtual void OnGUI ()
     {
-        bool yes = true;
-        if (gameover == yes)
+        if (gameover)
         {
-            if (gamewon == yes)
+            if (gamewon)
             {
                 if (level == 2)
                 {

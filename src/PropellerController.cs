@@ -18,9 +18,8 @@ public class PropellerController : MonoBehaviour
 
     public virtual void Update ()
     {
-        bool yes = true;
         if (Input.GetKeyDown("e")) start = !start;
-        if (start == yes) this.transform.Rotate (0, 20.0f * rotationsPerMinute * Time.deltaTime, 0);
+        if (start) this.transform.Rotate (0, 20.0f * rotationsPerMinute * Time.deltaTime, 0);
     }
     
     public virtual void Main ()

@@ -23,8 +23,7 @@ public class TargetController : MonoBehaviour
     
     public virtual void OnCollisionEnter (Collision col)
     {
-        bool yes = true;
-        if (enable == yes && col.gameObject.tag == "bomb")
+        if (enable && col.gameObject.tag == "bomb")
         {
             this.renderer.material = otherMaterial;
             PlaneController.remainingTargets -= 1;
