@@ -112,7 +112,7 @@ public class PlaneController : MonoBehaviour
     
     public virtual void Shooting ()
     {
-        GameObject rocket = ((GameObject)(Instantiate(rocketPrefab, FireTip.position, FireTip.rotation)));
+        Instantiate(rocketPrefab, FireTip.position, FireTip.rotation);
     }
     
     public virtual void UseFuel ()
