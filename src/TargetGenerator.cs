@@ -32,32 +32,23 @@ public class TargetGenerator : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
+        int i = 0;
+        // A zero or negative count leaves the array empty, so no targets spawn.
+        while (i < targetNumber)
         {
-            int i = 0;
-            // A zero or negative count leaves the array empty, so no targets spawn.
-            while (i < targetNumber)
-            {
-                {
-                    GameObject t = default(GameObject);
-                    targets.push((object)t);
-                }
-                i++;
-            }
+            targets.push(default(GameObject));
+            i++;
         }
+        System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(targets);
+        while (enumerator.MoveNext())
         {
-            System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object)(targets));
-            while (enumerator.MoveNext())
-            {
-                GameObject t = (GameObject)enumerator.Current;
-                {
-                    // The integer Range overload excludes its maximum, so x falls in -2196..-952,
-                    // z in -2285..-859, and height is always 60.
-                    t = ((GameObject)(UnityEngine.Object.Instantiate(targetPrefab, new Vector3(UnityEngine.Random.@Range(-2196, -951), 60, UnityEngine.Random.@Range(-2285, -858)), Quaternion.identity)));
-                }
-                // Writes the spawned object back into the current array slot, replacing its empty
-                // placeholder.
-                UnityRuntimeServices.Update(enumerator, (object)t);
-            }
+            GameObject t = (GameObject)enumerator.Current;
+            // The integer Range overload excludes its maximum, so x falls in -2196..-952,
+            // z in -2285..-859, and height is always 60.
+            t = (GameObject)Instantiate(targetPrefab, new Vector3(UnityEngine.Random.Range(-2196, -951), 60, UnityEngine.Random.Range(-2285, -858)), Quaternion.identity);
+            // Writes the spawned object back into the current array slot, replacing its empty
+            // placeholder.
+            UnityRuntimeServices.Update(enumerator, t);
         }
     }
 
