@@ -24,11 +24,11 @@ public class DetailsController : MonoBehaviour
         username = GUI.TextField(new Rect(500.0f, 300.0f, 150.0f, 25.0f), username, 50);
         if (GUI.Button(new Rect(520.0f, 330.0f, 100.0f, 40.0f), "PLAY NOW"))
         {
-            Array col = new Array(new Object[] {("'" + username.Replace("'", "''")) + "'", "'0'"});
+            Array values = new Array(new Object[] {("'" + username.Replace("'", "''")) + "'", "'0'"});
             dbAccess db = new dbAccess();
             db.OpenDB("game.db");
             db.BasicQuery("CREATE TABLE IF NOT EXISTS players (name, score)", false);
-            db.InsertInto("players", col);
+            db.InsertInto("players", values);
             db.CloseDB();
             Application.LoadLevel(1);
         }

@@ -16,7 +16,7 @@ public class PlaneController : MonoBehaviour
     public static bool start;
     
     [NonSerialized]
-    public static int i;
+    public static int descent;
     
     [NonSerialized]
     public static bool gameover;
@@ -68,7 +68,7 @@ public class PlaneController : MonoBehaviour
         gameStatus.text = String.Empty;
         gameScore.text = String.Empty;
         start = false;
-        i = 0;
+        descent = 0;
         gameover = false;
         gamewon = false;
     }
@@ -95,12 +95,12 @@ public class PlaneController : MonoBehaviour
         {
             targets.text = "Targets: " + remainingTargets + "/" + initialTargets;
             UseFuel();
-            float val = Input.GetAxis("Horizontal") * Time.deltaTime * 5;
-            float val2 = Input.GetAxis("Vertical") * Time.deltaTime * 5;
-            this.transform.Translate(0, val * 1,-val2);
-            this.transform.Rotate(val2 * 10, val * 5, 0);
-            this.transform.Translate(val * 5, -i * Time.deltaTime * 3, 0);
-            if (i != 10) i++;
+            float horizontal = Input.GetAxis("Horizontal") * Time.deltaTime * 5;
+            float vertical = Input.GetAxis("Vertical") * Time.deltaTime * 5;
+            this.transform.Translate(0, horizontal * 1,-vertical);
+            this.transform.Rotate(vertical * 10, horizontal * 5, 0);
+            this.transform.Translate(horizontal * 5, -descent * Time.deltaTime * 3, 0);
+            if (descent != 10) descent++;
             
             if (Input.GetKey ("z")) this.transform.Rotate(0, 0, -Time.deltaTime * 10);
             if (Input.GetKey ("x")) this.transform.Rotate(0, 0, Time.deltaTime * 10);
