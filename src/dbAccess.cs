@@ -1,5 +1,6 @@
 using System;
 using Mono.Data.Sqlite;
+using System.Collections;
 using System.Data;
 using UnityEngine;
 using Object = global::System.Object;
@@ -34,18 +35,18 @@ public class dbAccess
 		return (!r) ? null : reader;
 	}
 
-	public virtual global::System.Collections.ArrayList ReadFullTable (String tableName)
+	public virtual ArrayList ReadFullTable (String tableName)
 	{
 		String query = null;
 		query = "SELECT * FROM " + tableName;
 		dbcmd = dbcon.CreateCommand();
 		dbcmd.CommandText = query;
 		reader = dbcmd.ExecuteReader();
-		global::System.Collections.ArrayList temp = new global::System.Collections.ArrayList();
+		ArrayList temp = new ArrayList();
 
 		while (reader.Read())
 		{
-			global::System.Collections.ArrayList row = new global::System.Collections.ArrayList();
+			ArrayList row = new ArrayList();
 
 			for (int i = 0; i < reader.FieldCount; i++) row.Add(reader.GetValue(i));
 
