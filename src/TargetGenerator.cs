@@ -42,10 +42,9 @@ public class TargetGenerator : MonoBehaviour
         System.Collections.IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(targets);
         while (enumerator.MoveNext())
         {
-            GameObject t = (GameObject)enumerator.Current;
             // The integer Range overload excludes its maximum, so x falls in -2196..-952,
             // z in -2285..-859, and height is always 60.
-            t = (GameObject)Instantiate(targetPrefab, new Vector3(UnityEngine.Random.Range(-2196, -951), 60, UnityEngine.Random.Range(-2285, -858)), Quaternion.identity);
+            GameObject t = (GameObject)Instantiate(targetPrefab, new Vector3(UnityEngine.Random.Range(-2196, -951), 60, UnityEngine.Random.Range(-2285, -858)), Quaternion.identity);
             // Writes the spawned object back into the current array slot, replacing its empty
             // placeholder.
             UnityRuntimeServices.Update(enumerator, t);
